@@ -4,10 +4,17 @@ using DorsaNo.Uploader.Application.Helper;
 using DorsaNo.Uploader.Application.Model;
 using Renci.SshNet;
 using Renci.SshNet.Common;
+using Renci.SshNet.Sftp;
 using Serilog;
 using System.Runtime.CompilerServices;
 
 namespace DorsaNo.Uploader.Application.Service;
+
+public delegate void FileUploadProgressChanged(FileUploadProgress syncedFilesCount);
+
+public delegate void FileUploadCompleted();
+
+public delegate void ReadyChanged(ReadyState state);
 
 /// <summary>
 /// Owns the single SFTP client shared by all uploads; Ready is true only after a successful
