@@ -281,7 +281,6 @@ namespace DorsaNo.Uploader.Client
             tbUploaderWachtwoord.Location = new Point(149, 47);
             tbUploaderWachtwoord.Margin = new Padding(3, 2, 3, 2);
             tbUploaderWachtwoord.Name = "tbUploaderWachtwoord";
-            tbUploaderWachtwoord.PlaceholderText = "           ";
             tbUploaderWachtwoord.Size = new Size(209, 23);
             tbUploaderWachtwoord.TabIndex = 5;
             tbUploaderWachtwoord.UseSystemPasswordChar = true;
@@ -348,7 +347,6 @@ namespace DorsaNo.Uploader.Client
             // btn_localFolderSelect
             // 
             btn_localFolderSelect.FlatStyle = FlatStyle.Flat;
-            btn_localFolderSelect.Font = new Font("Segoe UI", 9F);
             btn_localFolderSelect.Location = new Point(364, 16);
             btn_localFolderSelect.Name = "btn_localFolderSelect";
             btn_localFolderSelect.Size = new Size(81, 23);
@@ -473,6 +471,7 @@ namespace DorsaNo.Uploader.Client
             toolStripStatusLabel2.Spring = true;
             toolStripStatusLabel2.Text = "www.dorsano.nl";
             toolStripStatusLabel2.TextAlign = ContentAlignment.MiddleRight;
+            toolStripStatusLabel2.Click += Lbl_linkdorsano_LinkClicked;
             // 
             // lblVersion
             // 

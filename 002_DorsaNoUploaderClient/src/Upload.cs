@@ -18,7 +18,7 @@ namespace DorsaNo.Uploader.Client
         private readonly UploadStatusHandler _uploadStatusHandler;
         private BindingList<UploadedFileInfo> _fileHistory;
 
-        private const string _uploaderUri = "https://www.dorsano.nl/uploader.txt";
+        private static readonly string _uploaderUri = Environment.GetEnvironmentVariable("DORSANO_UPLOADER_URI") ?? "https://www.dorsano.nl/uploader.txt";
         private const string _dorsaNoUri = "https://www.dorsano.nl";
         /// <summary>
         /// Shown instead of the stored password so the real value never enters the text box. The
@@ -168,7 +168,7 @@ namespace DorsaNo.Uploader.Client
             }
         }
 
-        private void Lbl_linkdorsano_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void Lbl_linkdorsano_LinkClicked(object sender, EventArgs e)
         {
             try
             {
@@ -178,6 +178,11 @@ namespace DorsaNo.Uploader.Client
                 {
                     UseShellExecute = true,
                 };
+                // Mono's shell execute opens no URL, so on Linux the desktop's opener is started.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    ps = new ProcessStartInfo("xdg-open", _dorsaNoUri);
+                }
                 Process.Start(ps);
             }
             catch (Exception ex)
@@ -279,8 +284,8 @@ namespace DorsaNo.Uploader.Client
             bool ready)
         {
             return ready
-                ? Color.FromArgb(0, 116, 155, 18)
-                : Color.FromArgb(0, 207, 47, 9);
+                ? Color.FromArgb(116, 155, 18)
+                : Color.FromArgb(207, 47, 9);
         }
 
         /// <summary>
@@ -317,11 +322,11 @@ namespace DorsaNo.Uploader.Client
             // With no log files, the combo box keeps its previous list.
             if (files.Count > 0)
             {
-                // Until ValueMember is set, SelectedValue is the list item rather than the path,
-                // which the change handler treats as no selection.
-                logFilesComboBox.DataSource = files;
+                // The members are set before DataSource, so the first SelectedValueChanged already
+                // gives the path.
                 logFilesComboBox.DisplayMember = "FileName";
                 logFilesComboBox.ValueMember = "FilePath";
+                logFilesComboBox.DataSource = files;
                 logFilesComboBox.SelectedIndex = 0;
                 logFilesComboBox.Refresh();
             }
@@ -382,7 +387,7 @@ namespace DorsaNo.Uploader.Client
             // Close() from here arrives as UserClosing and is cancelled by Upload_FormClosing, so
             // Application.Exit is what actually ends the app.
             Close();
-            Application.Exit();
+            System.Windows.Forms.Application.Exit();
         }
     } // einde partial class
 }

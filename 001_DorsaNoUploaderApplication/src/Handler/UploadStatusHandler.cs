@@ -41,7 +41,7 @@ public class UploadStatusHandler
     {
         try
         {
-            HttpResponseMessage response = await _client.GetAsync("https://www.connectivity.example");
+            HttpResponseMessage response = await _client.GetAsync(Environment.GetEnvironmentVariable("DORSANO_CONNECTIVITY_URI") ?? "https://www.connectivity.example");
 
             response.EnsureSuccessStatusCode(); // Will throw if status code is not 2xx
 

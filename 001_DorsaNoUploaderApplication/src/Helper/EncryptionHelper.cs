@@ -10,8 +10,8 @@ public static class EncryptionHelper
     private const string _uriDecryptionKey = "<uri-decryption-key-placeholder>";
     private const string _uriDecryptionIv = "URI_IV_PLACEHOLD";
 
-    private const string _passwordKeyBase64 = "<password-key-base64-placeholder>";
-    private const string _passwordIvBase64 = "<password-iv-base64-placeholder>";
+    private const string _passwordKeyBase64 = "JxmijRMLaJycTzyxOQobtLfD17Li33biofRhTrZg6H8=";
+    private const string _passwordIvBase64 = "IMgL9D44obUWm8V6PBeE5w==";
 
     public static string DecryptHost(string encryptedHostString)
     {
