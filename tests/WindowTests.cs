@@ -1,0 +1,105 @@
+using System.Reflection;
+using DorsaNo.Uploader.Application.Configuration;
+using DorsaNo.Uploader.Application.Helper;
+using DorsaNo.Uploader.Client;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
+using Serilog;
+
+namespace DorsaNo.Uploader.Tests;
+
+/// <summary>
+/// The Upload window, each test with a composition of its own, so that the window never takes
+/// the events of the shared one.
+/// </summary>
+[Collection("App")]
+public class WindowTests(App app)
+{
+    private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+    [Fact]
+    public async Task Start_ShowsSavedSettingsAndFollowsTheSettingsFile()
+    {
+        await app.LogInAsync();
+        var folder = await app.ChooseFolderAsync();
+        using var services = Program.CreateServices();
+        using var form = services.GetRequiredService<Upload>();
+        form.Show();
+
+        Assert.Equal(["Uploader", "Historie", "Instellingen", "Logs"], Find<TabControl>(form, "tabControl1").TabPages.Cast<TabPage>().Select(x => x.Text));
+        Assert.Equal(folder, Find<TextBox>(form, "tb_LocalFolder").Text);
+        Assert.Equal(App.User, Find<TextBox>(form, "tbUploaderLogin").Text);
+        Assert.Equal("********", Find<TextBox>(form, "tbUploaderWachtwoord").Text);
+
+        var settings = services.GetRequiredService<IOptionsMonitor<SftpFileUploadSettings>>();
+        var file = ApplicationFileHelper.GetPath("appsettings.json");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("2022", "2023"));
+        App.WaitFor(() => settings.CurrentValue.Port == 2023);
+    }
+
+    [Fact]
+    public void Load_FetchesTheHostAndSavesItDecrypted()
+    {
+        var file = ApplicationFileHelper.GetPath("appsettings.json");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("127.0.0.1", ""));
+        using var services = Program.CreateServices();
+        using var form = services.GetRequiredService<Upload>();
+
+        // Off the form's thread, whose synchronisation context nothing pumps here.
+        Task.Run(() => (Task)typeof(Upload).GetMethod("UpdateSftpHostAsync", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, null)).Wait();
+
+        Assert.Contains("\"Host\": \"127.0.0.1\"", File.ReadAllText(file));
+        App.WaitFor(() => services.GetRequiredService<IOptionsMonitor<SftpFileUploadSettings>>().CurrentValue.Host == "127.0.0.1");
+    }
+
+    [Fact]
+    public void Logs_RefreshShowsTheNewestLogWhileSerilogHoldsItOpen()
+    {
+        using var services = Program.CreateServices();
+        using var form = services.GetRequiredService<Upload>();
+        form.Show();
+        Find<TabControl>(form, "tabControl1").SelectedIndex = 3;
+        var marker = Guid.NewGuid().ToString();
+        Log.Information("Marker {marker}", marker);
+
+        Find<Button>(form, "refreshLogFiles").PerformClick();
+
+        Assert.StartsWith($"FTPlog{DateTime.Now:yyyyMMdd}", Find<ComboBox>(form, "logFilesComboBox").Text);
+        Assert.Contains(marker, Find<TextBox>(form, "logContentsTextBox").Text);
+        Assert.True(Find<Button>(form, "copyLogFileButton").Enabled);
+    }
+
+    [Fact]
+    public void Tray_CloseHidesTheWindowAndAfsluitenEndsIt()
+    {
+        using var services = Program.CreateServices();
+        var form = services.GetRequiredService<Upload>();
+        form.Show();
+
+        form.Close();
+        Assert.False(form.Visible);
+        Assert.False(form.IsDisposed);
+
+        var menu = (ContextMenuStrip)typeof(Upload).GetField("trayMenu", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(form);
+        menu.Items["trayMenuItemOpen"].PerformClick();
+        Assert.True(form.Visible);
+        menu.Items["trayMenuItemClose"].PerformClick();
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void Link_OpensTheSiteInTheDefaultBrowser()
+    {
+        var bin = App.NewFolder();
+        var opened = Path.Combine(bin, "opened");
+        File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" > {opened}\n");
+        System.Diagnostics.Process.Start("chmod", $"+x {bin}/xdg-open").WaitForExit();
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+        using var services = Program.CreateServices();
+        using var form = services.GetRequiredService<Upload>();
+
+        Find<StatusStrip>(form, "statusStrip1").Items["toolStripStatusLabel2"].PerformClick();
+
+        App.WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).Trim() == "https://www.dorsano.nl");
+    }
+}
