@@ -347,6 +347,7 @@ namespace DorsaNo.Uploader.Client
             // btn_localFolderSelect
             // 
             btn_localFolderSelect.FlatStyle = FlatStyle.Flat;
+            btn_localFolderSelect.Font = new Font("Segoe UI", 9F);
             btn_localFolderSelect.Location = new Point(364, 16);
             btn_localFolderSelect.Name = "btn_localFolderSelect";
             btn_localFolderSelect.Size = new Size(81, 23);
@@ -487,6 +488,7 @@ namespace DorsaNo.Uploader.Client
             AutoScaleDimensions = new SizeF(7F, 15F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(471, 473);
+            Font = new Font("Segoe UI", 9F);
             Controls.Add(statusStrip1);
             Controls.Add(tabControl1);
             FormBorderStyle = FormBorderStyle.FixedSingle;
