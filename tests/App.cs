@@ -3,7 +3,6 @@ using DorsaNo.Uploader.Application.Helper;
 using DorsaNo.Uploader.Application.Service;
 using DorsaNo.Uploader.Client;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Options;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 

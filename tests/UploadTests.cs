@@ -1,5 +1,4 @@
 using System.Text;
-using DorsaNo.Uploader.Application.Configuration;
 using DorsaNo.Uploader.Application.Handler;
 using DorsaNo.Uploader.Application.Service;
 
