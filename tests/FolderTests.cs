@@ -21,10 +21,23 @@ public class FolderTests(App app)
     }
 
     [Fact]
-    public void ValidateWatchFolder_RejectsAnEmptyOrMissingFolder()
+    public void ValidateWatchFolder_RejectsAnEmptyOrMissingFolderAndKeepsTheFilesInIt()
     {
         Assert.Equal("Map mag niet leeg zijn", FolderWatchService.ValidateWatchFolder(" "));
         Assert.Equal("Map bestaat niet", FolderWatchService.ValidateWatchFolder(Path.Combine(App.NewFolder(), "weg")));
-        Assert.Null(FolderWatchService.ValidateWatchFolder(App.NewFolder()));
+        var folder = App.NewFolder();
+        File.WriteAllText(Path.Combine(folder, "test.txt"), "notities");
+        Assert.Null(FolderWatchService.ValidateWatchFolder(folder));
+        Assert.Equal("notities", File.ReadAllText(Path.Combine(folder, "test.txt")));
+    }
+
+    [Fact]
+    public async Task Counts_SkipAMissingFolder()
+    {
+        var folder = await app.ChooseFolderAsync();
+        File.WriteAllText(Path.Combine(folder, "Upload", "SinglePage", "notitie.txt"), "1234");
+        Directory.Delete(Path.Combine(folder, "Upload", "Scheidingsvel"));
+
+        Assert.Equal((1, 4L), app.Get<FolderWatchService>().GetWatchFolderCounts());
     }
 }

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text;
 using DorsaNo.Uploader.Application.Handler;
 using DorsaNo.Uploader.Application.Service;
@@ -60,8 +61,13 @@ public class UploadTests(App app)
         Assert.True(File.Exists(text));
         Assert.True(File.Exists(unfinished));
 
-        await app.LogInAsync(port: 1, message: "Verbindingsfout met SFTP");
         var waiting = Scan(folder, "klaar.pdf");
+        await app.Get<FolderWatchService>().CheckFoldersAsync(new CancellationToken(true));
+        Assert.True(File.Exists(waiting));
+        var gate = (SemaphoreSlim)typeof(FileUploaderService).GetField("_clientSemaphore", BindingFlags.NonPublic | BindingFlags.Static)!.GetValue(null);
+        Assert.Equal(1, gate.CurrentCount);
+
+        await app.LogInAsync(port: 1, message: "Verbindingsfout met SFTP");
         await app.Get<FolderWatchService>().CheckFoldersAsync();
         Assert.True(File.Exists(waiting));
 

@@ -50,6 +50,73 @@ public class WindowTests(App app)
 
         Assert.Contains("\"Host\": \"127.0.0.1\"", File.ReadAllText(file));
         App.WaitFor(() => services.GetRequiredService<IOptionsMonitor<SftpFileUploadSettings>>().CurrentValue.Host == "127.0.0.1");
+
+        // With the server out of reach, the load handler keeps its error and the stored host.
+        var uri = typeof(Upload).GetField("_uploaderUri", BindingFlags.NonPublic | BindingFlags.Static)!;
+        var served = uri.GetValue(null);
+        uri.SetValue(null, "http://127.0.0.1:1/uploader.txt");
+        var context = new LoadContext();
+        SynchronizationContext.SetSynchronizationContext(context);
+        try
+        {
+            typeof(Upload).GetMethod("Upload_Load", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, [form, EventArgs.Empty]);
+        }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+        App.WaitFor(() => context.Done);
+        uri.SetValue(null, served);
+        Assert.Null(context.Error);
+        Assert.Contains("\"Host\": \"127.0.0.1\"", File.ReadAllText(file));
+    }
+
+    /// <summary>Runs what the async load handler posts at once and keeps what it throws.</summary>
+    private sealed class LoadContext : SynchronizationContext
+    {
+        public Exception? Error;
+        public bool Done;
+
+        public override void Post(SendOrPostCallback d, object? state)
+        {
+            try
+            {
+                d(state);
+            }
+            catch (Exception e)
+            {
+                Error = e;
+            }
+        }
+
+        public override void OperationCompleted() => Done = true;
+    }
+
+    [Fact]
+    public async Task Login_WithTheStoredPasswordUntouched_KeepsIt()
+    {
+        await app.LogInAsync();
+        using var services = Program.CreateServices();
+        using var form = services.GetRequiredService<Upload>();
+        form.Show();
+        var captions = new List<string>();
+        using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (_, _) =>
+        {
+            foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(x => x != form).ToList())
+            {
+                captions.Add(box.Text);
+                box.Close();
+            }
+        };
+        timer.Start();
+
+        Find<TabControl>(form, "tabControl1").SelectedIndex = 2;
+        Find<Button>(form, "btn_login").PerformClick();
+
+        Assert.Equal(["Succes"], captions);
+        var saved = app.Get<IOptionsMonitor<SftpFileUploadSettings>>();
+        App.WaitFor(() => EncryptionHelper.TryDecryptPassword(saved.CurrentValue.Password) == App.Password);
     }
 
     [Fact]

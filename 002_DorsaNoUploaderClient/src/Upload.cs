@@ -193,9 +193,13 @@ namespace DorsaNo.Uploader.Client
 
         private void Btn_login_Click(object sender, EventArgs e)
         {
+            // The untouched placeholder stands for the stored password, which is kept.
+            var password = tbUploaderWachtwoord.Text == _passwordPlaceholder
+                ? EncryptionHelper.TryDecryptPassword(_appSettingsService.Current.Sftp.Password)
+                : tbUploaderWachtwoord.Text;
             var error = _fileUploaderService.ValidateUserPassword(
                 tbUploaderLogin.Text,
-                tbUploaderWachtwoord.Text);
+                password);
             if (error != null)
             {
                 MessageBox.Show(
@@ -215,7 +219,7 @@ namespace DorsaNo.Uploader.Client
 
             _appSettingsService.UpdateLogin(
                 tbUploaderLogin.Text,
-                tbUploaderWachtwoord.Text);
+                password);
         }
 
         private void NotifyIcon1_DoubleClick(object? sender, EventArgs e)
@@ -236,13 +240,20 @@ namespace DorsaNo.Uploader.Client
 
         private async void Upload_Load(object sender, EventArgs e)
         {
-            await UpdateSftpHostAsync();
+            try
+            {
+                await UpdateSftpHostAsync();
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, "Could not get upload host from server {uri}", _uploaderUri);
+            }
         }
 
         private async Task UpdateSftpHostAsync()
         {
-            var httpClient = new HttpClient();
-            var response = await httpClient.GetAsync(_uploaderUri);
+            using var httpClient = new HttpClient();
+            using var response = await httpClient.GetAsync(_uploaderUri);
 
             if (!response.IsSuccessStatusCode)
             {

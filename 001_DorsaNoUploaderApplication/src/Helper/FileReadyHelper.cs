@@ -28,8 +28,8 @@ public static class FileReadyHelper
 
     private static bool CheckPdfEndOfFile(FileStream stream)
     {
-        // Read the last 1024 bytes of the PDF and check for the EOF marker
-        stream.Seek(-1024, SeekOrigin.End);
+        // Read the last 1024 bytes of the PDF (all of a smaller file) and check for the EOF marker
+        stream.Seek(-Math.Min(1024, stream.Length), SeekOrigin.End);
         byte[] buffer = new byte[1024];
         stream.Read(buffer, 0, 1024);
 

@@ -156,6 +156,7 @@ public class FileUploaderService
             // Waiting here keeps a test from replacing _client while an upload holds it.
             _clientSemaphore.Wait();
             // Cleared first so Ready reads false for as long as the test is running.
+            _client?.Dispose();
             _client = null;
             using var client = new SftpClient(_connectionInfo);
             {
@@ -208,9 +209,11 @@ public class FileUploaderService
             return false;
         }
 
+        var acquired = false;
         try
         {
             await _clientSemaphore.WaitAsync(cancellationToken);
+            acquired = true;
             // The client may have been dropped after Connect, so each upload reconnects if needed.
             if (!_client.IsConnected)
             {
@@ -230,7 +233,10 @@ public class FileUploaderService
         }
         finally
         {
-            _clientSemaphore.Release();
+            if (acquired)
+            {
+                _clientSemaphore.Release();
+            }
         }
     }
 

@@ -77,10 +77,11 @@ public class FolderWatchService
         }
         try
         {
-            // Write access is proven by creating and removing a probe file, which also replaces
-            // any existing file with that name.
-            File.Create(Path.Combine(folderPath, "test.txt")).Dispose();
-            File.Delete(Path.Combine(folderPath, "test.txt"));
+            // Write access is proven by creating and removing a probe file with a random name, so
+            // no file of the user's is replaced.
+            var probeFilePath = Path.Combine(folderPath, Path.GetRandomFileName());
+            File.Create(probeFilePath).Dispose();
+            File.Delete(probeFilePath);
         }
         catch (Exception e)
         {
@@ -129,38 +130,43 @@ public class FolderWatchService
                 // folder is done.
                 _fileUploaderService.Connect();
             }
-            foreach (string filePath in sourceFilePaths)
+            try
             {
-                Log.Information("Starting upload of file: {filePath}", filePath);
-                if (!FolderWatchHelper.IsFileAllowed(filePath))
+                foreach (string filePath in sourceFilePaths)
                 {
-                    Log.Warning("File {filePath} is not allowed for upload", filePath);
-                    continue;
-                }
+                    Log.Information("Starting upload of file: {filePath}", filePath);
+                    if (!FolderWatchHelper.IsFileAllowed(filePath))
+                    {
+                        Log.Warning("File {filePath} is not allowed for upload", filePath);
+                        continue;
+                    }
 
-                if (!FileReadyHelper.FileIsReadyForUpload(filePath))
-                {
-                    Log.Warning("File {filePath} is not ready for upload", filePath);
-                    continue;
-                }
+                    if (!FileReadyHelper.FileIsReadyForUpload(filePath))
+                    {
+                        Log.Warning("File {filePath} is not ready for upload", filePath);
+                        continue;
+                    }
 
-                // A failed upload leaves the file in place, so it is tried again on the next scan.
-                if (!await _fileUploaderService.UploadFileAsync(WatchFolder, filePath, cancellationToken))
-                {
-                    Log.Warning("File {filePath} could not be uploaded", filePath);
-                    continue;
+                    // A failed upload leaves the file in place, so it is tried again on the next scan.
+                    if (!await _fileUploaderService.UploadFileAsync(WatchFolder, filePath, cancellationToken))
+                    {
+                        Log.Warning("File {filePath} could not be uploaded", filePath);
+                        continue;
+                    }
+                    FileInfo fileInfo = new FileInfo(filePath);
+                    string originalFileName = Path.GetFileName(filePath);
+                    long fileSize = fileInfo.Length;
+                    string fileName = GetUniqueDestinationFileName(WatchFolder.DestinationFolderName, Path.GetFileName(filePath));
+                    string destinationFilePath = Path.Combine(WatchFolder.DestinationFolderName, fileName);
+                    // Moved only after a successful upload; a move failure still disconnects below.
+                    File.Move(filePath, destinationFilePath);
+                    OnFileUploaded?.Invoke(originalFileName, fileSize, true);
                 }
-                FileInfo fileInfo = new FileInfo(filePath);
-                string originalFileName = Path.GetFileName(filePath);
-                long fileSize = fileInfo.Length;
-                string fileName = GetUniqueDestinationFileName(WatchFolder.DestinationFolderName, Path.GetFileName(filePath));
-                string destinationFilePath = Path.Combine(WatchFolder.DestinationFolderName, fileName);
-                // Moved only after a successful upload; on a move failure the exception leaves the
-                // loop without Disconnect.
-                File.Move(filePath, destinationFilePath);
-                OnFileUploaded?.Invoke(originalFileName, fileSize, true);
             }
-            _fileUploaderService.Disconnect();
+            finally
+            {
+                _fileUploaderService.Disconnect();
+            }
         }
     }
 
@@ -171,6 +177,11 @@ public class FolderWatchService
         foreach (WatchFolder dir in _watchFolders)
         {
             // Counts files in subfolders too, while the upload scan looks at the top level only.
+            // A missing folder is skipped, as in the upload scan.
+            if (!Directory.Exists(dir.SourceFolderName))
+            {
+                continue;
+            }
             var files = Directory.GetFiles(dir.SourceFolderName, "*", SearchOption.AllDirectories);
             fileCount += files.Length;
             totalFileSize += files.Select(x => new FileInfo(x)).Sum(x => x.Length);
@@ -179,8 +190,7 @@ public class FolderWatchService
     }
 
     /// <summary>
-    /// The first branch returns a bare name and the later one a combined path; the caller combines
-    /// it with the directory again.
+    /// Returns a bare file name; the caller combines it with the directory.
     /// </summary>
     private static string GetUniqueDestinationFileName(string directory, string destinationFileName)
     {
@@ -196,6 +206,6 @@ public class FolderWatchService
             fileName = $"{Path.GetFileNameWithoutExtension(destinationFileName)} ({count}){extension}";
             count++;
         }
-        return Path.Combine(directory, fileName);
+        return fileName;
     }
 }
