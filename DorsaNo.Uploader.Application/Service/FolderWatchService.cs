@@ -115,15 +115,15 @@ public class FolderWatchService
             return;
         }
 
-        foreach (var WatchFolder in _watchFolders.ToArray())
+        foreach (var watchFolder in _watchFolders.ToArray())
         {
-            if (!Directory.Exists(WatchFolder.SourceFolderName) )
+            if (!Directory.Exists(watchFolder.SourceFolderName))
             {
-                OnReadyChanged?.Invoke(new ReadyState(false, "Folder " + WatchFolder.SourceFolderName + " bestaat niet"));
+                OnReadyChanged?.Invoke(new ReadyState(false, "Folder " + watchFolder.SourceFolderName + " bestaat niet"));
                 continue;
             }
 
-            var sourceFilePaths = Directory.GetFiles(WatchFolder.SourceFolderName);
+            var sourceFilePaths = Directory.GetFiles(watchFolder.SourceFolderName);
             if (sourceFilePaths.Length > 0)
             {
                 // Connects once per folder only when there are files, and disconnects after the
@@ -148,7 +148,7 @@ public class FolderWatchService
                     }
 
                     // A failed upload leaves the file in place, so it is tried again on the next scan.
-                    if (!await _fileUploaderService.UploadFileAsync(WatchFolder, filePath, cancellationToken))
+                    if (!await _fileUploaderService.UploadFileAsync(watchFolder, filePath, cancellationToken))
                     {
                         Log.Warning("File {filePath} could not be uploaded", filePath);
                         continue;
@@ -156,8 +156,8 @@ public class FolderWatchService
                     FileInfo fileInfo = new FileInfo(filePath);
                     string originalFileName = Path.GetFileName(filePath);
                     long fileSize = fileInfo.Length;
-                    string fileName = GetUniqueDestinationFileName(WatchFolder.DestinationFolderName, Path.GetFileName(filePath));
-                    string destinationFilePath = Path.Combine(WatchFolder.DestinationFolderName, fileName);
+                    string fileName = GetUniqueDestinationFileName(watchFolder.DestinationFolderName, Path.GetFileName(filePath));
+                    string destinationFilePath = Path.Combine(watchFolder.DestinationFolderName, fileName);
                     // Moved only after a successful upload; a move failure still disconnects below.
                     File.Move(filePath, destinationFilePath);
                     OnFileUploaded?.Invoke(originalFileName, fileSize, true);
