@@ -128,15 +128,15 @@ namespace DorsaNo.Uploader.Client
         }
 
         private void OnFileUploadProgress(
-            FileUploadProgress syncedFilesCount)
+            FileUploadProgress progress)
         {
             Invoke(() =>
             {
                 lblStatus.Text = "Uploaden";
                 // Value must lie within the bar's Minimum..Maximum or the setter throws
                 // ArgumentOutOfRangeException.
-                uploadProgressBig.Value = syncedFilesCount.Percentage;
-                uploadProgressStatusBar.Value = syncedFilesCount.Percentage;
+                uploadProgressBig.Value = progress.Percentage;
+                uploadProgressStatusBar.Value = progress.Percentage;
             });
         }
 

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace DorsaNo.Uploader.Application.Service;
 
-public delegate void FileUploadProgressChanged(FileUploadProgress syncedFilesCount);
+public delegate void FileUploadProgressChanged(FileUploadProgress progress);
 
 public delegate void FileUploadCompleted();
 
