@@ -28,14 +28,14 @@ namespace DorsaNo.Uploader.Client
 
         public Upload(
             FolderWatchService folderWatchService,
-            AppSettingsService appSettingsWriter,
+            AppSettingsService appSettingsService,
             FileUploaderService fileUploaderService,
             UploadStatusHandler uploadStatusHandler)
         {
             _fileUploaderService = fileUploaderService;
             _uploadStatusHandler = uploadStatusHandler;
             _folderWatchService = folderWatchService;
-            _appSettingsService = appSettingsWriter;
+            _appSettingsService = appSettingsService;
 
             // Takes the icon of the running executable's own file. Set before InitializeComponent,
             // which does not assign a form icon, so it stays.
