@@ -8,22 +8,22 @@ public static class FolderWatchHelper
     public static List<WatchFolder> GenerateWatchFolderPaths(string localFolder)
     {
         string singlePagePath = localFolder + @"\Upload\SinglePage";
-        string styleBfFolderPath = localFolder + @"\Upload\Scheidingsvel";
-        string styleBcFolderPath = localFolder + @"\Upload\Scheidingscode";
+        string scheidingsvelFolderPath = localFolder + @"\Upload\Scheidingsvel";
+        string scheidingscodeFolderPath = localFolder + @"\Upload\Scheidingscode";
 
         string syncedSinglePagePath = localFolder + @"\Synced\SinglePage";
-        string syncedStyleBfFolderPath = localFolder + @"\Synced\Scheidingsvel";
-        string syncedStyleBcFolderPath = localFolder + @"\Synced\Scheidingscode";
+        string syncedScheidingsvelFolderPath = localFolder + @"\Synced\Scheidingsvel";
+        string syncedScheidingscodeFolderPath = localFolder + @"\Synced\Scheidingscode";
 
         List<string> folders =
         [
             singlePagePath,
-            styleBfFolderPath,
-            styleBcFolderPath,
+            scheidingsvelFolderPath,
+            scheidingscodeFolderPath,
 
             syncedSinglePagePath,
-            syncedStyleBfFolderPath,
-            syncedStyleBcFolderPath
+            syncedScheidingsvelFolderPath,
+            syncedScheidingscodeFolderPath
         ];
 
         // Ensure folders exist
@@ -38,8 +38,8 @@ public static class FolderWatchHelper
         return
         [
             new WatchFolder(singlePagePath, syncedSinglePagePath),
-            new WatchFolder(styleBfFolderPath, syncedStyleBfFolderPath),
-            new WatchFolder(styleBcFolderPath, syncedStyleBcFolderPath)
+            new WatchFolder(scheidingsvelFolderPath, syncedScheidingsvelFolderPath),
+            new WatchFolder(scheidingscodeFolderPath, syncedScheidingscodeFolderPath)
         ];
     }
 
