@@ -77,7 +77,7 @@ public class FileUploaderService
             return;
         }
 
-        if ((string.IsNullOrWhiteSpace(options.Username) || string.IsNullOrWhiteSpace(options.Password)))
+        if (string.IsNullOrWhiteSpace(options.Username) || string.IsNullOrWhiteSpace(options.Password))
         {
             OnReadyChanged?.Invoke(new ReadyState(false, "SFTP gebruikersnaam en/of wachtwoord is niet gezet"));
             _connectionInfo = null;
